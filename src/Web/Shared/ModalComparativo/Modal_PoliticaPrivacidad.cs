@@ -7,7 +7,6 @@ namespace JalmeRex.Web.Shared.ModalComparativo
     using global::Microsoft.AspNetCore.Components;
 #nullable restore
 #line 2 "D:\EXEQUIAS\BRARANO_EXEQUIAS_2023 - Copiar\BRARANO_EXEQUIAS_2023 - Copiar\JalmeRex.Web\Shared\ModalComparativo\Modal_PoliticaPrivacidad.razor"
-using JalmeRex.Web.Data.Exequias.Recursos;
 
 #line default
 #line hidden

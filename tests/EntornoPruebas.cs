@@ -1,0 +1,82 @@
+using Bunit;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;
+using Microsoft.AspNetCore.DataProtection;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.TestHost;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
+using Radzen;
+using RepositorioApis.Exequias;
+using ServidorSimulado;
+
+namespace JalmeRex.Pruebas
+{
+    /// <summary>
+    /// Contexto de bUnit con los servicios que registra la aplicación, apuntando a una instancia
+    /// en proceso del servidor simulado, y con el sessionStorage del navegador emulado.
+    /// </summary>
+    public abstract class EntornoPruebas : BunitContext
+    {
+        protected readonly WebApplication Api;
+        protected readonly string CarpetaLogs = Path.Combine(Path.GetTempPath(), "jalmerex-logs-" + Guid.NewGuid().ToString("N"));
+
+        protected EntornoPruebas(string claveAplicacion = "clave-local")
+        {
+            var constructorApi = WebApplication.CreateBuilder();
+            constructorApi.WebHost.UseTestServer();
+            constructorApi.Configuration.AddInMemoryCollection(new Dictionary<string, string?> { ["Usuario"] = "app", ["Clave"] = "clave-local" });
+            Api = constructorApi.Build();
+            ApiSimulada.Mapear(Api);
+            Api.Start();
+
+            var configuracion = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string?>
+            {
+                ["ApiExequias:UrlBase"] = "http://localhost/",
+                ["ApiExequias:Usuario"] = "app",
+                ["ApiExequias:Clave"] = claveAplicacion,
+                ["Logs:Carpeta"] = CarpetaLogs,
+                ["Wompi:urlAmbiente"] = "http://localhost/pasarela/pago",
+                ["Wompi:responseUrl"] = "http://localhost/confirmacion/confirmacion-de-pago",
+            }).Build();
+            Services.AddSingleton<IConfiguration>(configuracion);
+            Services.AgregarApisExequias(configuracion);
+            Services.AddHttpClient<ClienteApiExequias>().ConfigurePrimaryHttpMessageHandler(() => Api.GetTestServer().CreateHandler());
+            Services.AddRadzenComponents();
+            Services.AddDataProtection();
+            Services.AddScoped<ProtectedSessionStorage>();
+            JSInterop.Mode = JSRuntimeMode.Loose;
+            JSInterop.AddInvocationHandler(new SesionNavegador(JSInterop));
+        }
+
+        protected ProtectedSessionStorage Sesion => Services.GetRequiredService<ProtectedSessionStorage>();
+
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+            Api.DisposeAsync().AsTask().Wait();
+        }
+    }
+
+    /// <summary>
+    /// sessionStorage emulado: cada lectura de ProtectedSessionStorage responde el último valor
+    /// que se guardó o borró para esa clave entre las invocaciones de JS registradas.
+    /// </summary>
+    internal sealed class SesionNavegador : JSRuntimeInvocationHandlerBase<string>
+    {
+        private readonly BunitJSInterop _js;
+
+        public SesionNavegador(BunitJSInterop js) : base(i => i.Identifier == "sessionStorage.getItem", false)
+        {
+            _js = js;
+        }
+
+        protected override Task<string> HandleAsync(JSRuntimeInvocation invocacion)
+        {
+            base.HandleAsync(invocacion);
+            var ultima = _js.Invocations.LastOrDefault(i => i.Identifier is "sessionStorage.setItem" or "sessionStorage.removeItem" && Equals(i.Arguments[0], invocacion.Arguments[0]));
+            return Task.FromResult(ultima.Identifier == "sessionStorage.setItem" ? (string)ultima.Arguments[1]! : null!);
+        }
+    }
+}
