@@ -1,5 +1,8 @@
+using System.Globalization;
 using Bunit;
+using Bunit.TestDoubles;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;
 using Microsoft.AspNetCore.DataProtection;
 using Microsoft.AspNetCore.Hosting;
@@ -9,6 +12,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using Radzen;
 using RepositorioApis.Exequias;
+using RepositorioApis.Exequias.Autenticacion;
 using ServidorSimulado;
 
 namespace JalmeRex.Pruebas
@@ -20,14 +24,25 @@ namespace JalmeRex.Pruebas
     public abstract class EntornoPruebas : BunitContext
     {
         protected readonly WebApplication Api;
+        /// <summary>
+        /// Rutas que la aplicación pidió al servidor simulado, en orden
+        /// </summary>
+        protected readonly List<string> SolicitudesApi = new();
         protected readonly string CarpetaLogs = Path.Combine(Path.GetTempPath(), "jalmerex-logs-" + Guid.NewGuid().ToString("N"));
 
         protected EntornoPruebas(string claveAplicacion = "clave-local")
         {
+            // La cultura de la aplicación (Program.cs)
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("es-CO");
             var constructorApi = WebApplication.CreateBuilder();
             constructorApi.WebHost.UseTestServer();
             constructorApi.Configuration.AddInMemoryCollection(new Dictionary<string, string?> { ["Usuario"] = "app", ["Clave"] = "clave-local" });
             Api = constructorApi.Build();
+            Api.Use((contexto, siguiente) =>
+            {
+                SolicitudesApi.Add(contexto.Request.Path);
+                return siguiente(contexto);
+            });
             ApiSimulada.Mapear(Api);
             Api.Start();
 
@@ -51,6 +66,27 @@ namespace JalmeRex.Pruebas
         }
 
         protected ProtectedSessionStorage Sesion => Services.GetRequiredService<ProtectedSessionStorage>();
+
+        protected BunitNavigationManager Navegacion => (BunitNavigationManager)Services.GetRequiredService<NavigationManager>();
+
+        /// <summary>
+        /// Inicia sesión como lo hace el layout y deja el token en la sesión
+        /// </summary>
+        protected async Task<string> IniciarSesion()
+        {
+            var token = (await Services.GetRequiredService<IIniciarSesion>().ObtenerTokenPorLogin()).jwtToken!;
+            await Sesion.SetAsync("JWT", token);
+            return token;
+        }
+
+        /// <summary>
+        /// Cambia el valor de un componente de Radzen como lo hace el comprador
+        /// </summary>
+        protected static void Elegir<TValor>(IRenderedComponent<IComponent> pagina, string nombre, TValor valor)
+        {
+            dynamic componente = pagina.FindComponents<ComponentBase>().Single(c => c.Instance is IRadzenFormComponent f && f.Name == nombre).Instance;
+            pagina.InvokeAsync(() => (Task)componente.ValueChanged.InvokeAsync(valor)).Wait();
+        }
 
         protected override void Dispose(bool disposing)
         {
