@@ -176,10 +176,9 @@ namespace JalmeRex.Web.Pages.RegistroIntegrantes
                         TotalIntegrantesRegistrar = 10;
                     }
                     // Groups 1 and 2 take relationships not tied to a group (IdGrupoExequial 0).
-                    // Here the additionals list is filtered only by group, so it also includes
-                    // plan relationships. Relationship 25 is left out of every list because it is
+                    // Relationship 25 is left out of every list because it is
                     // the one given to the main insured below.
-                    ListadoParentescosAdicionales = parametros.ParametrosBasicos.Parentesco.Where(x => x.IdGrupoExequial == 0 && x.IdParentesco != 25).ToList();
+                    ListadoParentescosAdicionales = parametros.ParametrosBasicos.Parentesco.Where(x => x.IdGrupoExequial == 0 && x.EsAdicional == 1 && x.IdParentesco != 25).ToList();
                     ListadoParentescosPlan = parametros.ParametrosBasicos.Parentesco.Where(x => x.IdGrupoExequial == 0 && x.EsAdicional == 0 && x.IdParentesco != 25).ToList();
                 }
                 else

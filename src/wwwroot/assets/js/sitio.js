@@ -1,5 +1,7 @@
 // Funciones de página que los componentes llaman por JS interop. jQuery y jquery-confirm
 // los importa el layout como módulos (/assets/js/jquery.min.js, /assets/js/jquery-confirm.min.js).
+// Los diálogos van en document.body: la página de registro tiene su propio <body> y con el
+// selector 'body' se abrirían dos veces.
 
 /** Pregunta al comprador con un diálogo de jquery-confirm; resuelve true si acepta. */
 window.ConfirmarAccion = function (titulo, html) {
@@ -9,6 +11,7 @@ window.ConfirmarAccion = function (titulo, html) {
             content: html,
             type: 'orange',
             columnClass: 'col-md-6 col-md-offset-3',
+            container: document.body,
             buttons: {
                 si: { text: 'Sí', btnClass: 'btn-orange', action: function () { resolver(true); } },
                 no: { text: 'No', action: function () { resolver(false); } }
@@ -19,7 +22,7 @@ window.ConfirmarAccion = function (titulo, html) {
 
 /** Muestra un mensaje de error. */
 window.NotificacionMensajeError = function (titulo, html) {
-    $.alert({ title: titulo, content: html, type: 'red', columnClass: 'col-md-6 col-md-offset-3' });
+    $.alert({ title: titulo, content: html, type: 'red', columnClass: 'col-md-6 col-md-offset-3', container: document.body });
 };
 
 /** Envía el formulario de pago a la pasarela. */
