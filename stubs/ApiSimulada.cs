@@ -5,6 +5,7 @@
 using System.Collections.Concurrent;
 using System.Globalization;
 using System.Text.Json.Nodes;
+using Microsoft.AspNetCore.WebUtilities;
 using PdfSharpCore.Drawing;
 using PdfSharpCore.Pdf;
 
@@ -21,6 +22,7 @@ namespace ServidorSimulado
             var asegurados = new ConcurrentDictionary<int, JsonObject>();
             var polizas = new ConcurrentDictionary<int, JsonObject>();
             var ultimoId = 0;
+            var ultimaPoliza = 0;
 
             bool Autorizado(HttpRequest solicitud)
             {
@@ -78,6 +80,107 @@ namespace ServidorSimulado
                 var id = Interlocked.Increment(ref ultimoId);
                 cotizaciones[id] = cotizacion;
                 return Results.Json(new JsonObject { ["IdCotizacion"] = id, ["Cotizacion"] = cotizacion.DeepClone() });
+            });
+
+            // Guarda los asegurados de una cotización conocida que tenga asegurado principal.
+            app.MapPost("/api/asegurados", (HttpRequest solicitud, JsonObject integrantes) =>
+            {
+                if (!Autorizado(solicitud))
+                {
+                    return Results.Unauthorized();
+                }
+                var idCotizacion = integrantes["IdCotizacion"]!.GetValue<int>();
+                var codigo = !cotizaciones.ContainsKey(idCotizacion) ? "0001" : integrantes["AseguradoPrincipal"] == null ? "0002" : "0000";
+                if (codigo == "0000")
+                {
+                    asegurados[idCotizacion] = integrantes;
+                }
+                return Results.Json(new JsonObject { ["CodigoRespuesta"] = codigo });
+            });
+
+            app.MapGet("/api/polizas/cotizacion/{idCotizacion:int}", (HttpRequest solicitud, int idCotizacion) =>
+            {
+                if (!Autorizado(solicitud))
+                {
+                    return Results.Unauthorized();
+                }
+                var poliza = polizas.FirstOrDefault(p => p.Value["IdCotizacion"]!.GetValue<int>() == idCotizacion);
+                return poliza.Value == null ? Results.NotFound() : Results.Json(new JsonObject { ["IdPolizaExequias"] = poliza.Key });
+            });
+
+            app.MapPost("/api/polizas", (HttpRequest solicitud, JsonObject poliza) =>
+            {
+                if (!Autorizado(solicitud))
+                {
+                    return Results.Unauthorized();
+                }
+                var id = Interlocked.Increment(ref ultimaPoliza);
+                polizas[id] = poliza;
+                return Results.Json(new JsonObject { ["IdPolizaExequias"] = id });
+            });
+
+            // El soporte de la compra: un PDF de una página con la póliza y sus asegurados, en base64.
+            app.MapGet("/api/polizas/{idPoliza:int}/pdf", (HttpRequest solicitud, int idPoliza) =>
+            {
+                if (!Autorizado(solicitud) || !polizas.TryGetValue(idPoliza, out var poliza))
+                {
+                    return Results.NotFound();
+                }
+                var idCotizacion = poliza["IdCotizacion"]!.GetValue<int>();
+                var plan = datos["ParametrosBasicos"]!["Planes"]!.AsArray().FirstOrDefault(p => p!["IdTipoPlan"]!.GetValue<int>() == poliza["IdTipoPlan"]!.GetValue<int>());
+                var lineas = new List<string>
+                {
+                    $"Póliza de exequias N° {idPoliza}",
+                    $"Cotización: {idCotizacion}",
+                    $"Tomador: {poliza["NombreCompleto"]} - Documento {poliza["NumeroDocumento"]}",
+                    $"Plan: {plan?["NombrePlan"]}",
+                    $"Vigencia: {poliza["InicioVigencia"]!.GetValue<DateTime>():dd/MM/yyyy} a {poliza["FinVigencia"]!.GetValue<DateTime>():dd/MM/yyyy}",
+                    "Asegurados:",
+                };
+                asegurados.TryGetValue(idCotizacion, out var integrantes);
+                foreach (var persona in integrantes?["PersonasAseguradas"]?.AsArray() ?? new JsonArray())
+                {
+                    var parentesco = persona!["EsAseguradoPrincipal"]!.GetValue<bool>() ? "Asegurado principal" : persona["NombreParentesco"];
+                    lineas.Add($"   {parentesco}: {persona["Nombre"]} {persona["Apellido"]} ({persona["NombreTipoDoc"]} {persona["NumeroIdentificacion"]})");
+                }
+                foreach (var mascota in integrantes?["MascotasAseguradas"]?.AsArray() ?? new JsonArray())
+                {
+                    lineas.Add($"   Mascota: {mascota!["Nombre"]} ({(mascota["IdTipoMascota"]!.GetValue<int>() == 1 ? "perro" : "gato")})");
+                }
+                using var documento = new PdfDocument();
+                using (var grafico = XGraphics.FromPdfPage(documento.AddPage()))
+                {
+                    var fuente = new XFont("DejaVu Sans", 11);
+                    for (var i = 0; i < lineas.Count; i++)
+                    {
+                        grafico.DrawString(lineas[i], fuente, XBrushes.Black, 50, 60 + i * 18);
+                    }
+                }
+                using var salida = new MemoryStream();
+                documento.Save(salida);
+                return Results.Json(Convert.ToBase64String(salida.ToArray()));
+            });
+
+            // Pasarela de pago: recibe el formulario y vuelve a responseUrl. Como stand-in de
+            // cobros nunca aprueba: responde siempre 6 y DECLINED.
+            app.MapPost("/pasarela/pago", async (HttpRequest solicitud) =>
+            {
+                var formulario = await solicitud.ReadFormAsync();
+                var valor = decimal.Parse(formulario["amount"]!, new CultureInfo("es-CO"));
+                var respuesta = new Dictionary<string, string?>
+                {
+                    ["referenceCode"] = formulario["referenceCode"],
+                    ["TX_VALUE"] = valor.ToString("F2", CultureInfo.InvariantCulture),
+                    ["extra1"] = formulario["extra1"],
+                    ["extra2"] = formulario["extra2"],
+                    ["extra3"] = formulario["extra3"],
+                    ["buyerEmail"] = formulario["buyerEmail"],
+                    ["transactionId"] = Guid.NewGuid().ToString(),
+                    ["lapPaymentMethod"] = "VISA",
+                    ["transactionState"] = "6",
+                    ["lapTransactionState"] = "DECLINED",
+                };
+                return Results.Redirect(QueryHelpers.AddQueryString(formulario["responseUrl"]!, respuesta));
             });
         }
     }

@@ -96,23 +96,23 @@ namespace JalmeRex.Pruebas
     }
 
     /// <summary>
-    /// sessionStorage emulado: cada lectura de ProtectedSessionStorage responde el último valor
-    /// que se guardó o borró para esa clave entre las invocaciones de JS registradas.
+    /// sessionStorage emulado para ProtectedSessionStorage: guarda y borra al invocarse setItem y
+    /// removeItem, y getItem responde el valor guardado
     /// </summary>
     internal sealed class SesionNavegador : JSRuntimeInvocationHandlerBase<string>
     {
-        private readonly BunitJSInterop _js;
+        private readonly Dictionary<string, string> _valores = new();
 
         public SesionNavegador(BunitJSInterop js) : base(i => i.Identifier == "sessionStorage.getItem", false)
         {
-            _js = js;
+            js.SetupVoid("sessionStorage.setItem", i => (_valores[(string)i.Arguments[0]!] = (string)i.Arguments[1]!) != null).SetVoidResult();
+            js.SetupVoid("sessionStorage.removeItem", i => _valores.Remove((string)i.Arguments[0]!) || true).SetVoidResult();
         }
 
         protected override Task<string> HandleAsync(JSRuntimeInvocation invocacion)
         {
             base.HandleAsync(invocacion);
-            var ultima = _js.Invocations.LastOrDefault(i => i.Identifier is "sessionStorage.setItem" or "sessionStorage.removeItem" && Equals(i.Arguments[0], invocacion.Arguments[0]));
-            return Task.FromResult(ultima.Identifier == "sessionStorage.setItem" ? (string)ultima.Arguments[1]! : null!);
+            return Task.FromResult(_valores.GetValueOrDefault((string)invocacion.Arguments[0]!)!);
         }
     }
 }

@@ -10,9 +10,13 @@ using Xunit;
 
 namespace JalmeRex.Pruebas
 {
-    public class RegistroIntegrantesPruebas : EntornoPruebas
+    /// <summary>
+    /// Lleva una cotización hasta la página de registro y llena sus formularios como el comprador
+    /// </summary>
+    public abstract class PruebasRegistro : EntornoPruebas
     {
-        private static readonly DateTime FechaCotizada = new DateTime(1980, 3, 15);
+        protected static readonly DateTime FechaCotizada = new DateTime(1980, 3, 15);
+        protected int IdCotizacion;
 
         /// <summary>
         /// Crea la cotización en el servidor simulado y la deja en sesión como el menú, y abre el registro
@@ -26,6 +30,7 @@ namespace JalmeRex.Pruebas
                 CoberturasAdicional = coberturas.Select(c => new CoberturaAdicional { IdCobertura = c }).ToList()
             };
             var respuesta = (await Services.GetRequiredService<ICrearCotizacion>().Cotizar(cotizacion, token))!;
+            IdCotizacion = respuesta.IdCotizacion;
             await Sesion.SetAsync("IdCotizacion", respuesta.IdCotizacion);
             await Sesion.SetAsync("Parametros", JsonConvert.SerializeObject(respuesta.Cotizacion));
             var pagina = Render<RegistarIntegrantes>();
@@ -62,18 +67,22 @@ namespace JalmeRex.Pruebas
             pagina.Find("form").Submit();
         }
 
-        private static string[] Errores(IRenderedComponent<RegistarIntegrantes> pagina) =>
+        protected static string[] Errores(IRenderedComponent<RegistarIntegrantes> pagina) =>
             pagina.FindAll(".rz-messages-error, p[style*='color:red']").Select(e => e.TextContent.Trim()).ToArray();
 
-        private static string Marca(IRenderedComponent<RegistarIntegrantes> pagina, string enlace) =>
+        protected static string Marca(IRenderedComponent<RegistarIntegrantes> pagina, string enlace) =>
             pagina.Find("#" + enlace).ParentElement!.QuerySelector("img")!.GetAttribute("src")!;
 
         /// <summary>
         /// Filas de la tabla de la página (no las del calendario de Radzen), con sus celdas separadas por un espacio
         /// </summary>
-        private static string[] Filas(IRenderedComponent<RegistarIntegrantes> pagina, int tabla = 0) =>
+        protected static string[] Filas(IRenderedComponent<RegistarIntegrantes> pagina, int tabla = 0) =>
             pagina.FindAll("table.table")[tabla].QuerySelectorAll("tbody tr").Select(f => string.Join(" ", f.QuerySelectorAll("td").Select(c => c.TextContent.Trim()).Where(c => c.Length > 0))).Where(f => f.Length > 0).ToArray();
 
+    }
+
+    public class RegistroIntegrantesPruebas : PruebasRegistro
+    {
         [Fact]
         public async Task ElAseguradoPrincipalDebeTenerLaFechaCotizada()
         {
