@@ -32,6 +32,8 @@ namespace JalmeRex.Pruebas
 
         protected EntornoPruebas(string claveAplicacion = "clave-local")
         {
+            // Las páginas esperan respuestas HTTP reales del servidor simulado
+            DefaultWaitTimeout = TimeSpan.FromSeconds(10);
             // La cultura de la aplicación (Program.cs)
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("es-CO");
             var constructorApi = WebApplication.CreateBuilder();
