@@ -8,6 +8,7 @@ using RepositorioApis.Exequias;
 CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo("es-CO");
 
 var builder = WebApplication.CreateBuilder(args);
+// dotnet run corre en Production: Radzen y blazor.web.js se sirven desde los archivos de la compilación
 builder.WebHost.UseStaticWebAssets();
 builder.Services.AddRazorComponents().AddInteractiveServerComponents();
 builder.Services.AddRadzenComponents();

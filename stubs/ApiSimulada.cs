@@ -21,7 +21,7 @@ namespace ServidorSimulado
             var cotizaciones = new ConcurrentDictionary<int, JsonObject>();
             var asegurados = new ConcurrentDictionary<int, JsonObject>();
             var polizas = new ConcurrentDictionary<int, JsonObject>();
-            var ultimoId = 0;
+            var ultimaCotizacion = 0;
             var ultimaPoliza = 0;
 
             bool Autorizado(HttpRequest solicitud)
@@ -77,7 +77,7 @@ namespace ServidorSimulado
                     cotizacion[campo] = valor;
                 }
                 cotizacion["ValorSeguro"] = primas.Values.Sum();
-                var id = Interlocked.Increment(ref ultimoId);
+                var id = Interlocked.Increment(ref ultimaCotizacion);
                 cotizaciones[id] = cotizacion;
                 return Results.Json(new JsonObject { ["IdCotizacion"] = id, ["Cotizacion"] = cotizacion.DeepClone() });
             });
