@@ -24,11 +24,6 @@ namespace ServidorSimulado
             var ultimaCotizacion = 0;
             var ultimaPoliza = 0;
 
-            bool Autorizado(HttpRequest solicitud)
-            {
-                var encabezado = solicitud.Headers.Authorization.ToString();
-                return encabezado.StartsWith("Bearer ") && tokens.ContainsKey(encabezado["Bearer ".Length..]);
-            }
 
             // Emite un token solo para el usuario y la clave configurados.
             app.MapPost("/api/autenticacion/login", (JsonObject credenciales) =>
@@ -42,17 +37,19 @@ namespace ServidorSimulado
                 return Results.Json(new JsonObject { ["esExitoso"] = true, ["jwtToken"] = token });
             });
 
-            app.MapGet("/api/parametros", (HttpRequest solicitud) =>
-                Autorizado(solicitud) ? Results.Json(new JsonObject { ["ParametrosBasicos"] = datos["ParametrosBasicos"]!.DeepClone() }) : Results.Unauthorized());
+            // Las demás rutas del API solo aceptan tokens que emitió el inicio de sesión.
+            var protegidas = app.MapGroup("/api").AddEndpointFilter(async (contexto, siguiente) =>
+            {
+                var encabezado = contexto.HttpContext.Request.Headers.Authorization.ToString();
+                return encabezado.StartsWith("Bearer ") && tokens.ContainsKey(encabezado["Bearer ".Length..]) ? await siguiente(contexto) : Results.Unauthorized();
+            });
+
+            protegidas.MapGet("/parametros", () => Results.Json(new JsonObject { ["ParametrosBasicos"] = datos["ParametrosBasicos"]!.DeepClone() }));
 
             // Precio de la tarifa: el grupo familiar por plan y grupo, cada adicional por plan y
             // franja de edad, cada mascota, y las coberturas 16 y 34 por plan.
-            app.MapPost("/api/cotizaciones", (HttpRequest solicitud, JsonObject cotizacion) =>
+            protegidas.MapPost("/cotizaciones", (JsonObject cotizacion) =>
             {
-                if (!Autorizado(solicitud))
-                {
-                    return Results.Unauthorized();
-                }
                 var plan = cotizacion["IdTipoPlan"]!.ToString();
                 var precioGrupo = tarifa["GrupoFamiliar"]![plan]?[cotizacion["IdGrupo"]!.ToString()];
                 if (precioGrupo == null || cotizacion["FechaNacimiento"] == null)
@@ -83,12 +80,8 @@ namespace ServidorSimulado
             });
 
             // Guarda los asegurados de una cotización conocida que tenga asegurado principal.
-            app.MapPost("/api/asegurados", (HttpRequest solicitud, JsonObject integrantes) =>
+            protegidas.MapPost("/asegurados", (JsonObject integrantes) =>
             {
-                if (!Autorizado(solicitud))
-                {
-                    return Results.Unauthorized();
-                }
                 var idCotizacion = integrantes["IdCotizacion"]!.GetValue<int>();
                 var codigo = !cotizaciones.ContainsKey(idCotizacion) ? "0001" : integrantes["AseguradoPrincipal"] == null ? "0002" : "0000";
                 if (codigo == "0000")
@@ -98,31 +91,23 @@ namespace ServidorSimulado
                 return Results.Json(new JsonObject { ["CodigoRespuesta"] = codigo });
             });
 
-            app.MapGet("/api/polizas/cotizacion/{idCotizacion:int}", (HttpRequest solicitud, int idCotizacion) =>
+            protegidas.MapGet("/polizas/cotizacion/{idCotizacion:int}", (int idCotizacion) =>
             {
-                if (!Autorizado(solicitud))
-                {
-                    return Results.Unauthorized();
-                }
                 var poliza = polizas.FirstOrDefault(p => p.Value["IdCotizacion"]!.GetValue<int>() == idCotizacion);
                 return poliza.Value == null ? Results.NotFound() : Results.Json(new JsonObject { ["IdPolizaExequias"] = poliza.Key });
             });
 
-            app.MapPost("/api/polizas", (HttpRequest solicitud, JsonObject poliza) =>
+            protegidas.MapPost("/polizas", (JsonObject poliza) =>
             {
-                if (!Autorizado(solicitud))
-                {
-                    return Results.Unauthorized();
-                }
                 var id = Interlocked.Increment(ref ultimaPoliza);
                 polizas[id] = poliza;
                 return Results.Json(new JsonObject { ["IdPolizaExequias"] = id });
             });
 
             // El soporte de la compra: un PDF de una página con la póliza y sus asegurados, en base64.
-            app.MapGet("/api/polizas/{idPoliza:int}/pdf", (HttpRequest solicitud, int idPoliza) =>
+            protegidas.MapGet("/polizas/{idPoliza:int}/pdf", (int idPoliza) =>
             {
-                if (!Autorizado(solicitud) || !polizas.TryGetValue(idPoliza, out var poliza))
+                if (!polizas.TryGetValue(idPoliza, out var poliza))
                 {
                     return Results.NotFound();
                 }
