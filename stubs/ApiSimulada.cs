@@ -151,7 +151,7 @@ namespace ServidorSimulado
             app.MapPost("/pasarela/pago", async (HttpRequest solicitud) =>
             {
                 var formulario = await solicitud.ReadFormAsync();
-                var valor = decimal.Parse(formulario["amount"]!, new CultureInfo("es-CO"));
+                var valor = decimal.Parse(formulario["amount"]!, CultureInfo.InvariantCulture);
                 var respuesta = new Dictionary<string, string?>
                 {
                     ["referenceCode"] = formulario["referenceCode"],

@@ -4,6 +4,7 @@ using JalmeRex.Web.Pages.RegistroIntegrantes;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.AspNetCore.TestHost;
 using Microsoft.AspNetCore.WebUtilities;
+using Microsoft.JSInterop;
 using Modelos.Poliza;
 using Newtonsoft.Json;
 using Radzen.Blazor;
@@ -15,11 +16,11 @@ namespace JalmeRex.Pruebas
     {
         /// <summary>
         /// Registra al asegurado principal, pasa al resumen y oprime el botón de pago; responde
-        /// sí a ConfirmarAccion y "Continuar con el pago" en AyudaPago
+        /// sí a ConfirmarAccion y "Continuar con el pago" en AyudaPago; centavos se suman al total cotizado
         /// </summary>
-        private async Task<IRenderedComponent<RegistarIntegrantes>> Pagar(Func<Task>? antesDePagar = null)
+        private async Task<IRenderedComponent<RegistarIntegrantes>> Pagar(Func<Task>? antesDePagar = null, decimal centavos = 0)
         {
-            var pagina = await AbrirRegistro(menores40: 0, entre41y60: 0, mascotas: 0);
+            var pagina = await AbrirRegistro(menores40: 0, entre41y60: 0, mascotas: 0, centavos: centavos);
             var dialogos = Render<RadzenDialog>();
             RegistrarPrincipal(pagina, FechaCotizada);
             pagina.FindAll("button").Single(b => b.TextContent.Contains("Continuar con la compra")).Click();
@@ -36,16 +37,20 @@ namespace JalmeRex.Pruebas
         }
 
         /// <summary>
-        /// Vuelve de la pasarela a la confirmación con la sesión que dejó el pago
+        /// Vuelve de la pasarela a la confirmación, aprobada, con la sesión que dejó el pago (o con otro token)
         /// </summary>
-        private async Task<IRenderedComponent<ConfirmacionPago>> Volver(ModeloCrearPoliza detalle, string estado, string estadoPasarela)
+        private async Task<IRenderedComponent<ConfirmacionPago>> Volver(ModeloCrearPoliza detalle, string valor = "504000.00", string? token = null)
         {
             await IniciarSesion();
+            if (token != null)
+            {
+                await Sesion.SetAsync("JWT", token);
+            }
             await Sesion.SetAsync("Detalle", JsonConvert.SerializeObject(detalle));
             Navegacion.NavigateTo(QueryHelpers.AddQueryString("http://localhost/confirmacion/confirmacion-de-pago", new Dictionary<string, string?>
             {
-                ["referenceCode"] = detalle.IdCotizacion.ToString(), ["transactionState"] = estado, ["lapTransactionState"] = estadoPasarela,
-                ["TX_VALUE"] = "504000.00", ["transactionId"] = "trx-1", ["extra3"] = "Ana Pérez", ["buyerEmail"] = "ana@correo.co"
+                ["referenceCode"] = detalle.IdCotizacion.ToString(), ["transactionState"] = "4", ["lapTransactionState"] = "APPROVED",
+                ["TX_VALUE"] = valor, ["transactionId"] = "trx-1", ["extra3"] = "Ana Pérez", ["buyerEmail"] = "ana@correo.co"
             }));
             var confirmacion = Render<ConfirmacionPago>();
             confirmacion.WaitForAssertion(() => Assert.Contains("Descargar Soporte de la compra", confirmacion.Markup));
@@ -63,7 +68,7 @@ namespace JalmeRex.Pruebas
         {
             var procesarPago = JSInterop.SetupVoid("ProcesarPagoPasarela", "frmDatoPago");
             procesarPago.SetVoidResult();
-            var pagina = await Pagar();
+            var pagina = await Pagar(centavos: 0.5m);
 
             procesarPago.VerifyInvoke("ProcesarPagoPasarela");
             Assert.Contains("/api/asegurados", SolicitudesApi);
@@ -77,12 +82,13 @@ namespace JalmeRex.Pruebas
             var retorno = respuesta.Headers.Location!.ToString();
             var consulta = QueryHelpers.ParseQuery(new Uri(retorno).Query);
             Assert.StartsWith("http://localhost/confirmacion/confirmacion-de-pago?", retorno);
-            Assert.Equal(("6", "DECLINED", "240000.00", IdCotizacion.ToString(), "Ana Pérez"),
+            Assert.Equal(("6", "DECLINED", "240000.50", IdCotizacion.ToString(), "Ana Pérez"),
                 (consulta["transactionState"].ToString(), consulta["lapTransactionState"].ToString(), consulta["TX_VALUE"].ToString(), consulta["referenceCode"].ToString(), consulta["extra3"].ToString()));
 
             Navegacion.NavigateTo(retorno);
             var confirmacion = Render<ConfirmacionPago>();
-            confirmacion.WaitForAssertion(() => Assert.Contains("Descargar Soporte de la compra", confirmacion.Markup));
+            confirmacion.WaitForAssertion(() => Assert.Equal("http://localhost/exepcion/mensaje-de-error", Navegacion.Uri));
+            Assert.DoesNotContain("Listo!", confirmacion.Markup);
             Assert.DoesNotContain(SolicitudesApi, s => s.StartsWith("/api/polizas"));
         }
 
@@ -99,12 +105,26 @@ namespace JalmeRex.Pruebas
         }
 
         [Fact]
+        public async Task UnFalloTrasGuardarAvisaYDevuelveElBoton()
+        {
+            JSInterop.SetupVoid("ProcesarPagoPasarela", "frmDatoPago").SetException(new JSException("ProcesarPagoPasarela no está definida"));
+            var aviso = JSInterop.SetupVoid("NotificacionMensajeError", _ => true);
+            aviso.SetVoidResult();
+            var pagina = await Pagar();
+
+            aviso.VerifyInvoke("NotificacionMensajeError");
+            Assert.NotNull(pagina.Find("button:has(img[src*='pago-wompi'])"));
+        }
+
+        [Fact]
         public async Task LaConfirmacionAprobadaCreaLaPolizaYLaMuestra()
         {
-            var confirmacion = await Volver(Detalle(41), "4", "APPROVED");
+            var confirmacion = await Volver(Detalle(41), valor: "504000.40");
 
             Assert.Single(SolicitudesApi, "/api/polizas");
-            Assert.Contains("Se recibieron los datos de pago", File.ReadAllText(Path.Combine(CarpetaLogs, "LogRecepcionDatosPagoPayU_Fujo1.txt")));
+            var log = File.ReadAllText(Path.Combine(CarpetaLogs, "LogRecepcionDatosPagoPayU_Fujo1.txt"));
+            Assert.Contains("Se recibieron los datos de pago", log);
+            Assert.Contains("\"ValorPoliza\":504000,", log);
             var texto = confirmacion.Find("section").TextContent;
             Assert.Contains("1010", texto);
             Assert.Contains("Ana Pérez", texto);
@@ -117,30 +137,30 @@ namespace JalmeRex.Pruebas
         [Fact]
         public async Task UnSegundoRetornoConLaMismaReferenciaReusaLaPoliza()
         {
-            await Volver(Detalle(41), "4", "APPROVED");
-            await Volver(Detalle(41), "4", "APPROVED");
+            await Volver(Detalle(41));
+            await Volver(Detalle(41));
 
             Assert.Single(SolicitudesApi, "/api/polizas");
             Assert.Equal(2, SolicitudesApi.Count(s => s == "/api/polizas/cotizacion/41"));
         }
 
         [Fact]
-        public async Task ElSoporteSeDescargaYUnaPolizaRechazadaAvisa()
+        public async Task ElSoporteSeDescargaYConUnTokenVencidoAvisa()
         {
             var descarga = JSInterop.SetupVoid("DescargarCoberturas", _ => true);
             descarga.SetVoidResult();
             var aviso = JSInterop.SetupVoid("NotificacionMensajeError", _ => true);
             aviso.SetVoidResult();
-            var aprobada = await Volver(Detalle(41), "4", "APPROVED");
+            var aprobada = await Volver(Detalle(41));
 
             aprobada.Find("button").Click();
             aprobada.WaitForAssertion(() => descarga.VerifyInvoke("DescargarCoberturas"));
             var pdf = Convert.FromBase64String((string)descarga.VerifyInvoke("DescargarCoberturas").Arguments[0]!);
             Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(pdf, 0, 4));
 
-            var rechazada = await Volver(Detalle(42), "6", "DECLINED");
-            rechazada.Find("button").Click();
-            rechazada.WaitForAssertion(() => aviso.VerifyInvoke("NotificacionMensajeError"));
+            var vencida = await Volver(Detalle(41), token: "token-vencido");
+            vencida.Find("button").Click();
+            vencida.WaitForAssertion(() => aviso.VerifyInvoke("NotificacionMensajeError"));
         }
     }
 }

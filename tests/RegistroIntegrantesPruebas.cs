@@ -21,7 +21,7 @@ namespace JalmeRex.Pruebas
         /// <summary>
         /// Crea la cotización en el servidor simulado y la deja en sesión como el menú, y abre el registro
         /// </summary>
-        protected async Task<IRenderedComponent<RegistarIntegrantes>> AbrirRegistro(int grupo = 1, int menores40 = 1, int entre41y60 = 1, int mascotas = 2, params int[] coberturas)
+        protected async Task<IRenderedComponent<RegistarIntegrantes>> AbrirRegistro(int grupo = 1, int menores40 = 1, int entre41y60 = 1, int mascotas = 2, decimal centavos = 0, params int[] coberturas)
         {
             var token = await IniciarSesion();
             var cotizacion = new Cotizacion
@@ -31,6 +31,7 @@ namespace JalmeRex.Pruebas
             };
             var respuesta = (await Services.GetRequiredService<ICrearCotizacion>().Cotizar(cotizacion, token))!;
             IdCotizacion = respuesta.IdCotizacion;
+            respuesta.Cotizacion.ValorSeguro += centavos;
             await Sesion.SetAsync("IdCotizacion", respuesta.IdCotizacion);
             await Sesion.SetAsync("Parametros", JsonConvert.SerializeObject(respuesta.Cotizacion));
             var pagina = Render<RegistarIntegrantes>();

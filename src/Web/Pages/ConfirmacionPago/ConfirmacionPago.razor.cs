@@ -1,3 +1,4 @@
+using System.Globalization;
 using LogsAplicacion;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -179,7 +180,7 @@ namespace JalmeRex.Web.Pages.ConfirmacionPago
                         FinVigencia = Convert.ToDateTime(modelo.FinVigencia),
                         EstadoTrxPasarela = Int32.Parse(transactionState),
                         CodigoTrxPasarela = transactionId!,
-                        ValorPoliza = Convert.ToInt32(TX_VALUE!.Replace(".00", "")),
+                        ValorPoliza = Convert.ToInt32(decimal.Parse(TX_VALUE!, CultureInfo.InvariantCulture)),
                         NombreCompleto = extra3!,
                         CorreoElectronico = buyerEmail!,
                         IdTipoPlan = modelo.IdTipoPlan,
@@ -203,7 +204,15 @@ namespace JalmeRex.Web.Pages.ConfirmacionPago
                         IdPolizaCreada = Convert.ToInt32(polizaExistente);
                     }
                 }
-                Cargando = false;
+                // Sin póliza creada (pago no aprobado, o el API no la creó) no hay compra que confirmar
+                if (IdPolizaCreada == 0)
+                {
+                    _navManager.NavigateTo("/exepcion/mensaje-de-error", false, false);
+                }
+                else
+                {
+                    Cargando = false;
+                }
             }
             else
             {

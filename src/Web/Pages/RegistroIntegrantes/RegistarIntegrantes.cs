@@ -1,3 +1,4 @@
+using System.Globalization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Server.ProtectedBrowserStorage;
 using Microsoft.AspNetCore.StaticFiles;
@@ -123,8 +124,8 @@ namespace JalmeRex.Web.Pages.RegistroIntegrantes
                 // quote.
                 ParametrosPayU.referenceCode = idCotizacion.Value.ToString();
                 // The amount is the quote total converted to double and formatted with the
-                // server's current culture.
-                ParametrosPayU.amount = Convert.ToDouble(registroAsegurados.ValorSeguro).ToString();
+                // invariant culture, with a point for decimals as the gateway reads it.
+                ParametrosPayU.amount = Convert.ToDouble(registroAsegurados.ValorSeguro).ToString(CultureInfo.InvariantCulture);
                 ParametrosPayU.urlProcesaPayU = configuration.GetValue<string>("Wompi:urlAmbiente");
                 // The policy runs for a fixed 365 days from now, not one calendar year. The
                 // gateway extras and the policy model each read the clock separately.
@@ -468,6 +469,16 @@ namespace JalmeRex.Web.Pages.RegistroIntegrantes
                     _creaLog.GenerarLog(Environment.NewLine + "Clase: RegistrarIntegrantes " + Environment.NewLine
                                                           + "Metodo: GuardarDetalleCotizacion" + Environment.NewLine + ex.ToString() +
                                                           Environment.NewLine + "---------------------------------------------------------------------------------------", "LogEnvioDatosPayU");
+                    // A failure after the spinner was shown gives the pay button back and tells the
+                    // buyer, as a rejected save does.
+                    if (CargandoCotizacion)
+                    {
+                        CargandoCotizacion = false;
+                        DeshabilitaBoton = false;
+                        await _js.InvokeVoidAsync("NotificacionMensajeError",
+                            "Ha ocurrido un error",
+                            "Lo sentimos no ha sido posible realizar el registro los asegurados.<br /> Por favor vuelve a intentar nuevamene.");
+                    }
                 }
                 GC.Collect();
             }
