@@ -28,7 +28,7 @@ namespace JalmeRex.Web.Pages.ConfirmacionPago
 
         ModeloCrearPoliza modelo = new ModeloCrearPoliza();
 
-        [Inject] private LogsAplicacion.Logs _creaLog { get; set; }
+        [Inject] private Logs _creaLog { get; set; }
         [Inject] IJSRuntime _js { get; set; }
         [Inject] private ICrearPoliza _creaPoliza { get; set; }
         [Inject] private NavigationManager _navManager { get; set; }
@@ -166,18 +166,18 @@ namespace JalmeRex.Web.Pages.ConfirmacionPago
         {
             ProtectedBrowserStorageResult<string> detalleCompra = await _sessionStorage.GetAsync<string>("Detalle");
             ProtectedBrowserStorageResult<string> token = await _sessionStorage.GetAsync<string>("JWT");
-            TokenJWT = token.Value?.ToString();
+            TokenJWT = token.Value;
 
             if(token.Value != null && detalleCompra.Value != null)
             {
-                modelo = JsonConvert.DeserializeObject<ModeloCrearPoliza>(detalleCompra.Value.ToString());
+                modelo = JsonConvert.DeserializeObject<ModeloCrearPoliza>(detalleCompra.Value);
                 if (transactionState == "4" && lapTransactionState == "APPROVED")
                 {
                     ModeloCrearPoliza modeloPoliza = new ModeloCrearPoliza
                     {
-                        IdCotizacion = (Int32)Convert.ToInt32(referenceCode),
-                        InicioVigencia = Convert.ToDateTime(modelo.InicioVigencia),
-                        FinVigencia = Convert.ToDateTime(modelo.FinVigencia),
+                        IdCotizacion = Convert.ToInt32(referenceCode),
+                        InicioVigencia = modelo.InicioVigencia,
+                        FinVigencia = modelo.FinVigencia,
                         EstadoTrxPasarela = Int32.Parse(transactionState),
                         CodigoTrxPasarela = transactionId!,
                         ValorPoliza = Convert.ToInt32(decimal.Parse(TX_VALUE!, CultureInfo.InvariantCulture)),
@@ -193,7 +193,7 @@ namespace JalmeRex.Web.Pages.ConfirmacionPago
                         "---------------------------------------------------------------------------------------", "LogRecepcionDatosPagoPayU_Fujo1");
 
                     // con el campo IdCotizacion(referenceCode) verificamos si ya se creo la poliza o no. 
-                    String? polizaExistente = await _creaPoliza.ValidaExistenciaPolizaExequias(modeloPoliza.IdCotizacion!.ToString());
+                    String? polizaExistente = await _creaPoliza.ValidaExistenciaPolizaExequias(modeloPoliza.IdCotizacion.ToString());
                     if (polizaExistente == null)
                     {
                         RespuestaPoliza respuestaPoliza = await _creaPoliza.CrearNuevaPoliza(modeloPoliza, token.Value!);
