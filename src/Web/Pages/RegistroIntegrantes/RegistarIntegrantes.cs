@@ -91,7 +91,7 @@ namespace JalmeRex.Web.Pages.RegistroIntegrantes
         /// </summary>
         bool ActivaImagenMenores40 = false;
         bool ActivaImagen41y60 = false;
-        bool ActivaImagen61y71 = false;
+        bool ActivaImagen61y70 = false;
         bool Mascotas = false;
         private bool VerResumenPago = false;
 
@@ -108,7 +108,7 @@ namespace JalmeRex.Web.Pages.RegistroIntegrantes
             if (token.Value != null && idCotizacion.Value > 0 && detalleCotizacion.Value != null)
             {
                 parametros = await _obtenerParametros.ObtenerParametrosIniciales(token.Value);
-                registroAsegurados = JsonConvert.DeserializeObject<Modelos.Cotizacion.Cotizacion>(detalleCotizacion.Value.ToString());
+                registroAsegurados = JsonConvert.DeserializeObject<Modelos.Cotizacion.Cotizacion>(detalleCotizacion.Value);
                 ParametrosPayU.merchantId = configuration.GetValue<string>("Wompi:merchantId");
                 ParametrosPayU.accountId = configuration.GetValue<string>("Wompi:accountId");
                 ParametrosPayU.description = configuration.GetValue<string>("Wompi:description");
@@ -155,8 +155,8 @@ namespace JalmeRex.Web.Pages.RegistroIntegrantes
             {
                 // Scripts are imported only on the first render, because JS interop is not
                 // available before the component has rendered.
-                var module = await _js.InvokeAsync<IJSObjectReference>("import", "/assets/js/jquery.min.js");
-                var modal = await _js.InvokeAsync<IJSObjectReference>("import", "/assets/js/jquery-confirm.min.js");
+                await _js.InvokeAsync<IJSObjectReference>("import", "/assets/js/jquery.min.js");
+                await _js.InvokeAsync<IJSObjectReference>("import", "/assets/js/jquery-confirm.min.js");
             }
         }
 
@@ -260,7 +260,7 @@ namespace JalmeRex.Web.Pages.RegistroIntegrantes
         {
             if (estaDeshabiliado == true)
             {
-                ActivaImagen61y71 = false;
+                ActivaImagen61y70 = false;
             }
         }
 
@@ -298,8 +298,8 @@ namespace JalmeRex.Web.Pages.RegistroIntegrantes
             // The band flags are recomputed over the whole list on every update: type 1 is under
             // 40, type 2 is 41 to 60, and type 3 is 61 to 70. Type 5, the family group, sets no
             // flag.
-            int size = asegurados.PersonasAseguradas.Where(x => x.IdTipoAseguradoAdicional == 1).Count();
-            if (size > 0)
+            int menores40 = asegurados.PersonasAseguradas.Where(x => x.IdTipoAseguradoAdicional == 1).Count();
+            if (menores40 > 0)
             {
                 ActivaImagenMenores40 = true;
             }
@@ -308,8 +308,8 @@ namespace JalmeRex.Web.Pages.RegistroIntegrantes
                 ActivaImagenMenores40 = false;
             }
 
-            int size2 = asegurados.PersonasAseguradas.Where(x => x.IdTipoAseguradoAdicional == 2).Count();
-            if (size2 > 0)
+            int entre41y60 = asegurados.PersonasAseguradas.Where(x => x.IdTipoAseguradoAdicional == 2).Count();
+            if (entre41y60 > 0)
             {
                 ActivaImagen41y60 = true;
             }
@@ -318,14 +318,14 @@ namespace JalmeRex.Web.Pages.RegistroIntegrantes
                 ActivaImagen41y60 = false;
             }
 
-            int size3 = asegurados.PersonasAseguradas.Where(x => x.IdTipoAseguradoAdicional == 3).Count();
-            if (size3 > 0)
+            int entre61y70 = asegurados.PersonasAseguradas.Where(x => x.IdTipoAseguradoAdicional == 3).Count();
+            if (entre61y70 > 0)
             {
-                ActivaImagen61y71 = true;
+                ActivaImagen61y70 = true;
             }
             else
             {
-                ActivaImagen61y71 = false;
+                ActivaImagen61y70 = false;
             }
         }
 
@@ -336,8 +336,8 @@ namespace JalmeRex.Web.Pages.RegistroIntegrantes
         public void ActualizaMascotas(MascotaAsegurada args)
         {
             // Pets are keyed by IdRegistroMascota, with the same add-or-replace rule as people.
-            var existPersona = asegurados.MascotasAseguradas.Exists(per => per.IdRegistroMascota == args.IdRegistroMascota);
-            if (existPersona == false)
+            var existeMascota = asegurados.MascotasAseguradas.Exists(per => per.IdRegistroMascota == args.IdRegistroMascota);
+            if (existeMascota == false)
             {
                 asegurados.MascotasAseguradas.Add(args);
             }
@@ -346,8 +346,8 @@ namespace JalmeRex.Web.Pages.RegistroIntegrantes
                 var index = asegurados.MascotasAseguradas.FindIndex(x => x.IdRegistroMascota == args.IdRegistroMascota);
                 asegurados.MascotasAseguradas[index] = args;
             }
-            int size4 = asegurados.MascotasAseguradas.Count();
-            if (size4 > 0)
+            int totalMascotas = asegurados.MascotasAseguradas.Count();
+            if (totalMascotas > 0)
             {
                 Mascotas = true;
             }
@@ -365,10 +365,10 @@ namespace JalmeRex.Web.Pages.RegistroIntegrantes
         {
             // ConfirmarAccion is a page script that returns the buyer's choice. Going back does
             // not clear the stored quote.
-            var isTrue = await _js.InvokeAsync<bool>("ConfirmarAccion",
+            var confirmaVolver = await _js.InvokeAsync<bool>("ConfirmarAccion",
                 "¿Deseas volver al menú de cotización?",
                 "Tienes una cotización activa en estos momentos, al volver atrás no podrás continuar con la cotización actual. <br />¿Deseas continuar?");
-            if (isTrue)
+            if (confirmaVolver)
             {
                 _navManager.NavigateTo("/", false, false);
             }
@@ -423,9 +423,7 @@ namespace JalmeRex.Web.Pages.RegistroIntegrantes
                         if (token.Value != null && idCotizacion.Value > 0)
                         {
                             asegurados.IdCotizacion = idCotizacion.Value;
-                            var listaAsegurados = asegurados;
-                            var dati = JsonConvert.SerializeObject(listaAsegurados);
-                            var result = await _procesarDatos.GuardarDetalleCotizacion(listaAsegurados, token.Value);
+                            var result = await _procesarDatos.GuardarDetalleCotizacion(asegurados, token.Value);
                             // "0000" is the only response code treated as success. Any other code
                             // shows an error and re-enables the pay button so the buyer can retry.
                             if (result.CodigoRespuesta == "0000")
@@ -437,7 +435,7 @@ namespace JalmeRex.Web.Pages.RegistroIntegrantes
                                 await _sessionStorage.DeleteAsync("IdCotizacion");
                                 await _sessionStorage.DeleteAsync("Parametros");
                                 _creaLog.GenerarLog(Environment.NewLine + "Clase: RegistrarIntegrantes " + Environment.NewLine + "Metodo: GuardarDetalleCotizacion" + Environment.NewLine + "Se ha realizado la solicitud e ingreso a Pay U con los siguientes datos:" + Environment.NewLine +
-                            "Id de Cotizacion: " + idCotizacion.Value.ToString() + Environment.NewLine + "Datos Integrantes: " + Environment.NewLine + JsonConvert.SerializeObject(listaAsegurados) +
+                            "Id de Cotizacion: " + idCotizacion.Value.ToString() + Environment.NewLine + "Datos Integrantes: " + Environment.NewLine + JsonConvert.SerializeObject(asegurados) +
                             Environment.NewLine + "---------------------------------------------------------------------------------------", "LogEnvioDatosPayU");
                                 // Detalle is written again because NumeroDocumento was only set
                                 // once the main insured was entered, after the first write on
