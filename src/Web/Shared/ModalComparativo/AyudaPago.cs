@@ -4,7 +4,6 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using Microsoft.JSInterop;
 using Radzen;
 using Radzen.Blazor;
 
@@ -21,12 +20,6 @@ namespace JalmeRex.Web.Shared.ModalComparativo
 
         [Inject]
         DialogService Service { get; set; }
-
-        /// <summary>
-        /// Js is injected but not used while building the dialog.
-        /// </summary>
-        [Inject]
-        private IJSRuntime Js { get; set; }
 
         #endregion
 

@@ -1,10 +1,5 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Microsoft.JSInterop;
-using Newtonsoft.Json;
-using Radzen;
-using Radzen.Blazor;
-using RepositorioApis.Exequias;
 
 
 namespace JalmeRex.Web.Shared.ModalComparativo
@@ -12,9 +7,7 @@ namespace JalmeRex.Web.Shared.ModalComparativo
     /// <summary>
     /// A component with no parameters, state or event handlers that renders one fixed block of
     /// HTML. Because nothing here ever changes, each render emits identical markup. Nothing in this
-    /// class ever calls StateHasChanged, so the component never re-renders on its own. The using
-    /// directives for JSInterop, Newtonsoft.Json, Radzen and RepositorioApis.Exequias are not
-    /// needed by anything in this class.
+    /// class ever calls StateHasChanged, so the component never re-renders on its own.
     /// </summary>
     public class Modal_TerminosCondiciones : ComponentBase
     {
